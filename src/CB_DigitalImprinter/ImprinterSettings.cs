@@ -7,6 +7,7 @@ using Kofax.Eclipse.Base;
 using System.IO;
 using CB_ProductInfo;
 using GALRANIA.Common;
+using Dialog = CB_DigitalImprinter_3._3.Dialogs;
 
 namespace CB_DigitalImprinter
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using DevExpress.LookAndFeel;
 using Kofax.Eclipse.Base;
+using GALRANIA.Common;
 
 namespace CB_DigitalImprinter_3._3
 {

@@ -9,7 +9,7 @@ using Kofax.Eclipse.Base;
 
 namespace CB_DigitalImprinter_3._3
 {
-   using GALRANIA.Common.BitmapExt;
+   using static GALRANIA.Common.BitmapExt;
 
    /// <summary>
    /// This class serializes and deserializes internal settings.

@@ -8,21 +8,15 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using DevExpress.XtraTab.Buttons;
-using DevExpress.XtraTab.Drawing;
-using DevExpress.XtraTab.ViewInfo;
-using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.Drawing;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 
 
 using GALRANIA.Common;
-using GALRANIA.Common.BitmapExt;
+using GALRANIA.Common.Dialog;
+using static GALRANIA.Common.BitmapExt;
 using Kofax.Eclipse.Base;
 
 namespace CB_DigitalImprinter_3._3.Dialogs {
@@ -291,7 +285,7 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
       }
       // lstConnector is sorted, so the item order here does not matter; the Connector property
       // looks items up by Guid.
-      foreach(ConnectorInfo info in Utilities.LoadConnectorInfo(ExportConnector.StringId)) {
+      foreach(ConnectorInfo info in Utilities.LoadConnectorInfo(ExportConnectorSettings.Instance.StringId)) {
         this.lstConnector.Properties.Items.Add(info);
       }
       // lstStyle is sorted and read-only, so its text is always one of these four values for the
