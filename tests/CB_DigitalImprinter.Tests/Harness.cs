@@ -21,6 +21,12 @@ namespace CB_DigitalImprinter.Tests
         internal static readonly Guid MultiPageFolder = new FolderExportConnector().Id;
         internal static readonly Guid SinglePageFolder = new SinglePageFolderExportConnector().Id;
 
+        static Harness()
+        {
+            // The activation code is saved per user: the tests keep theirs in a folder of their own.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewFolder());
+        }
+
         internal static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "imprinter-tests", Guid.NewGuid().ToString("N"));
@@ -86,6 +92,14 @@ namespace CB_DigitalImprinter.Tests
             }
             if (null != failure)
                 throw failure;
+        }
+
+        /// <summary>Runs <paramref name="action"/> once, a moment later, on this thread.</summary>
+        internal static void Later(Action action)
+        {
+            Timer later = new Timer { Interval = 300 };
+            later.Tick += delegate { later.Dispose(); action(); };
+            later.Start();
         }
 
         internal static T Find<T>(Form form, string name) where T : Control

@@ -66,9 +66,7 @@ namespace CB_DigitalImprinter.Tests
                     message = ((XtraMessageBoxForm)form).Message;
                     form.Close();
                     // Once the box is gone, the user cancels the dialog.
-                    System.Windows.Forms.Timer later = new System.Windows.Forms.Timer { Interval = 300 };
-                    later.Tick += delegate { later.Dispose(); Harness.Find<SimpleButton>(dialog, "btnCancel").PerformClick(); };
-                    later.Start();
+                    Harness.Later(() => Harness.Find<SimpleButton>(dialog, "btnCancel").PerformClick());
                     return;
                 }
                 dialog = form;
@@ -78,6 +76,48 @@ namespace CB_DigitalImprinter.Tests
 
             Assert.Equal("Invalid value.", message);
             Assert.Equal(before, File.ReadAllBytes(settingsFile));
+        }
+
+        [Fact]
+        public void ActivateSavesTheCodeWhichTheServerRefuses()
+        {
+            string settingsFile = Path.Combine(Harness.NewFolder(), "settings.bin");
+            string caption = null, message = null;
+            Form setup = null, activation = null;
+            try
+            {
+                Harness.Answering(() => Program.Setup("3.3", settingsFile, Labels), form =>
+                {
+                    if (form is SetupDialog)
+                    {
+                        setup = form;
+                        Harness.Find<SimpleButton>(form, "btnActivate").PerformClick();
+                    }
+                    else if (form is GALRANIA.Common.Dialog.ActivationDialog)
+                    {
+                        activation = form;
+                        Harness.Find<TextEdit>(form, "txtActivationCode").Text = "ABCD-1234";
+                        Harness.Find<SimpleButton>(form, "btnOK").PerformClick();
+                        caption = form.Text;
+                    }
+                    else if (form is XtraMessageBoxForm)
+                    {
+                        message = ((XtraMessageBoxForm)form).Message;
+                        form.Close();
+                        Harness.Later(() => { activation.Close(); Harness.Later(() => Harness.Find<SimpleButton>(setup, "btnCancel").PerformClick()); });
+                    }
+                });
+
+                Assert.Equal("The activation code was refused. The product stays in demonstration mode.", message);
+                Assert.Equal("Activation - Demonstration mode", caption);
+                ExportConnectorSettings.CreateInstance("Digital Imprinter", "KE-0000-EXAMPLE", "Pro");
+                Assert.Equal("ABCD-1234", ExportConnectorSettings.Instance.ActivationCode);
+                Assert.False(ExportConnectorSettings.Instance.CheckActivated());
+            }
+            finally
+            {
+                Harness.SaveActivationCode(null);
+            }
         }
 
         private static SetupDialog NewDialog()
@@ -109,6 +149,17 @@ namespace CB_DigitalImprinter.Tests
                     Assert.Equal(middle ? Location.TopLeft : location, dialog.TextLocation);
                     Assert.Equal(middle ? "Top left" : words[(int)location], Checked(dialog, "radTextLocation"));
                 }
+            }
+        }
+
+        [Fact]
+        public void AnImageNameWithATagBeingTypedEnablesTheLocation()
+        {
+            using (SetupDialog dialog = NewDialog())
+            {
+                Harness.Find<TextEdit>(dialog, "txtImage").Text = "/tmp/<Batch";
+                Assert.True(Harness.Find<GroupControl>(dialog, "grpImageLocation").Enabled);
+                Assert.Equal("", Harness.Find<LabelControl>(dialog, "txtSampleImage").Text);
             }
         }
 

@@ -26,8 +26,7 @@ namespace GALRANIA.Common
 				owner.TopMost			= true;
 				owner.ShowInTaskbar		= false;
 				owner.FormBorderStyle	= FormBorderStyle.None;
-				owner.StartPosition		= FormStartPosition.Manual;
-				owner.Location			= new Point( -32000, -32000 );
+				owner.StartPosition		= FormStartPosition.CenterScreen;
 				owner.Size				= new Size( 1, 1 );
 				owner.Show();
 

@@ -388,9 +388,9 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
       }
     }
     private void txtImage_EditValueChanged(object sender, EventArgs e) {
-      // The location group is enabled only when the normalized file name is non-empty. Normalize
-      // can throw here on malformed text.
-      this.grpImageLocation.Enabled = (0 < this.ImageFileName.Length);
+      // The location group is enabled only when the file name is non-empty. The typed text is
+      // tested, as Normalize throws while a tag is being typed.
+      this.grpImageLocation.Enabled = (0 < this.txtImage.Text.Trim().Length);
       this.UpdateSampleImageFileName();
     }
     void UpdateSampleImageFileName() {
