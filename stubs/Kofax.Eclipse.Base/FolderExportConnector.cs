@@ -22,9 +22,6 @@ namespace Kofax.Eclipse.Base
         public virtual ReleaseMode WorkingMode { get { return ReleaseMode.MultiPage; } }
         public bool IsSupported(ReleaseMode mode) { return mode == WorkingMode; }
 
-        /// <summary>The folder that receives one subfolder per batch.</summary>
-        public string Destination { get { return m_Destination; } }
-
         public void DeserializeSettings(Stream input)
         {
             m_Destination = Path.Combine(Environment.CurrentDirectory, "Export");
