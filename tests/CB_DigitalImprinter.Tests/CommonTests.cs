@@ -72,13 +72,20 @@ namespace CB_DigitalImprinter.Tests
             TempDirectory.Close();
         }
 
+        /// <summary>A white page at 254 dpi, where 1 cm is 100 pixels.</summary>
+        private static Bitmap WhitePage(int width, int height)
+        {
+            Bitmap page = new Bitmap(width, height);
+            page.SetResolution(254, 254);
+            using (Graphics g = Graphics.FromImage(page)) g.Clear(Color.White);
+            return page;
+        }
+
         [Fact]
         public void ImprintAddsTheEdgesInCentimetresAtTheImageResolution()
         {
-            using (Bitmap page = new Bitmap(254, 254))
+            using (Bitmap page = WhitePage(254, 254))
             {
-                page.SetResolution(254, 254);
-                using (Graphics g = Graphics.FromImage(page)) g.Clear(Color.White);
                 // 1 cm at 254 dpi is 100 pixels.
                 Bitmap imprinted = BitmapExt.Imprint(page, true, 1F, Color.Blue, true, 0.5F, Color.Lime,
                     "", BitmapExt.ImprintLocation.TopLeft, 0, 0, 0, 0, new Font("DejaVu Sans", 10), Color.Black, false, Color.White,
@@ -94,10 +101,8 @@ namespace CB_DigitalImprinter.Tests
         [Fact]
         public void ImprintPlacesTheTextAtItsLocationInsideItsMargins()
         {
-            using (Bitmap page = new Bitmap(400, 400))
+            using (Bitmap page = WhitePage(400, 400))
             {
-                page.SetResolution(254, 254);
-                using (Graphics g = Graphics.FromImage(page)) g.Clear(Color.White);
                 Bitmap imprinted = BitmapExt.Imprint(page, false, 0, Color.Empty, false, 0, Color.Empty,
                     "X", BitmapExt.ImprintLocation.BottomRight, 0, 0, 0.5F, 0.5F, new Font("DejaVu Sans", 10), Color.Black, false, Color.White,
                     "", BitmapExt.ImprintLocation.TopLeft, 0, 0, 0, 0);

@@ -412,7 +412,7 @@ namespace GALRANIA.Common
 		/// Dpi -- A resolution as stated, or 96 dpi where an image states none.
 		/// </summary>
 		// -------------------------------------------------------------
-		private static float Dpi ( float dpi )
+		internal static float Dpi ( float dpi )
 		{
 			return ( ( 0F < dpi && !float.IsNaN( dpi ) && !float.IsInfinity( dpi ) ) ? dpi : DefaultDpi );
 		}

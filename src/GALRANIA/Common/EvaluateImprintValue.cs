@@ -245,7 +245,7 @@ namespace GALRANIA.Common
 				
 				string		tag			= text.Substring( position, end - position + 1 );
 				
-				if ( null == FindTag( tag ) && 0 == IndexFieldNumber( tag ) )
+				if ( false == IsKnownTag( tag ) )
 				{
 					throw new FormatException( string.Format( "Imprint text: Unknown tag {0}.", tag ) );
 				}
@@ -406,7 +406,7 @@ namespace GALRANIA.Common
 					
 					string			tag			= expression.Substring( position, end - position + 1 );
 					
-					if ( null == FindTag( tag ) && 0 == IndexFieldNumber( tag ) )
+					if ( false == IsKnownTag( tag ) )
 					{
 						throw new FormatException( string.Format( "Imprint expression: Unknown tag {0}.", tag ) );
 					}
@@ -470,6 +470,16 @@ namespace GALRANIA.Common
 		
 		/// ============================================================
 		/// <summary>
+		/// IsKnownTag -- True for a tag of the table or an index field tag.
+		/// </summary>
+		// -------------------------------------------------------------
+		private static bool IsKnownTag ( string tag )
+		{
+			return ( null != FindTag( tag ) || 0 != IndexFieldNumber( tag ) );
+		}
+		
+		/// ============================================================
+		/// <summary>
 		/// IndexFieldNumber -- The number n of an index field tag &lt;Ln&gt;, from 1, or
 		/// 0 for any other text. The number is written in decimal without leading
 		/// zeros.
@@ -486,14 +496,7 @@ namespace GALRANIA.Common
 			
 			string		digits		= text.Substring( 2, text.Length - 3 );
 			
-			foreach ( char digit in digits )
-			{
-				if ( '0' > digit || '9' < digit )
-				{
-					return ( 0 );
-				}
-			}
-			
+			// NumberStyles.None takes digits alone: no sign, no white space.
 			if ( '0' == digits[ 0 ] || !int.TryParse( digits, NumberStyles.None, CultureInfo.InvariantCulture, out number ) )
 			{
 				return ( 0 );

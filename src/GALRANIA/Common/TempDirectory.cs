@@ -43,16 +43,9 @@ namespace GALRANIA.Common
 				// one run's files never mix with another's.
 				Close();
 				
-				string		parent		= Path.Combine( Path.GetTempPath(), name );
-				string		path;
-				
-				// Each run gets its own folder, so runs of several connectors or processes
+				// Each run gets its own new folder, so runs of several connectors or processes
 				// sharing the name never meet.
-				do
-				{
-					path				= Path.Combine( parent, Guid.NewGuid().ToString( "N" ) );
-				}
-				while ( Directory.Exists( path ) || File.Exists( path ) );
+				string		path		= Path.Combine( Path.GetTempPath(), name, Guid.NewGuid().ToString( "N" ) );
 				
 				Directory.CreateDirectory( path );
 				

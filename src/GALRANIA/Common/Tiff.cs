@@ -111,7 +111,7 @@ namespace GALRANIA.Common
 				using ( BinaryWriter writer = new BinaryWriter( stream ) )
 				{
 					WriteTiff( writer, width, height, rowsPerStrip, strips,
-							   Resolution( m_Bitmap.HorizontalResolution ), Resolution( m_Bitmap.VerticalResolution ) );
+							   BitmapExt.Dpi( m_Bitmap.HorizontalResolution ), BitmapExt.Dpi( m_Bitmap.VerticalResolution ) );
 				}
 			}
 		}
@@ -179,16 +179,6 @@ namespace GALRANIA.Common
 		private static byte OnWhite ( int value, int alpha )
 		{
 			return ( (byte) ( ( value * alpha + 255 * ( 255 - alpha ) + 127 ) / 255 ) );
-		}
-		
-		/// ============================================================
-		/// <summary>
-		/// Resolution -- A resolution as stated, or 96 dpi where none is stated.
-		/// </summary>
-		// -------------------------------------------------------------
-		private static float Resolution ( float dpi )
-		{
-			return ( ( 0F < dpi && !float.IsNaN( dpi ) && !float.IsInfinity( dpi ) ) ? dpi : 96F );
 		}
 		
 		/// ============================================================
