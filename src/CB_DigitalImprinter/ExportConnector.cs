@@ -400,7 +400,9 @@ namespace CB_DigitalImprinter
             m_SubConnector = null;
             m_SubConnector = Utilities.DeserializeConnector(m_Settings.Connector, m_Settings.ConnectorSettings);
             // Only the sub connector's dialog is shown, and its settings are the ones edited.
+            // They are stored back under its Id, so they are saved with ours.
             m_SubConnector.CustomizeSettings(exporters, job, licenseData);
+            Utilities.SerializeConnector(m_SubConnector, ref m_Settings.ConnectorSettings);
         }
 
         /// <summary>
@@ -572,12 +574,12 @@ namespace CB_DigitalImprinter
                 switch (selectPages)
                 {
                     // 1 keeps only the first page of each sheet, 2 keeps only the pages after it,
-                    // 3 keeps odd document page numbers and 4 keeps even ones. Any other value
+                    // 3 keeps odd image numbers in the batch and 4 keeps even ones. Any other value
                     // keeps every page.
                     case 1 : evaluated = lone; break;
                     case 2: evaluated = !lone; break;
-                    case 3: evaluated = 1 == pageNumber % 2; break;
-                    case 4: evaluated = 0 == pageNumber % 2; break;
+                    case 3: evaluated = 1 == batchPageNumber % 2; break;
+                    case 4: evaluated = 0 == batchPageNumber % 2; break;
                 }
 
                 // && binds tighter than ||. With selection 3, the last page of the document is
@@ -633,20 +635,26 @@ namespace CB_DigitalImprinter
                         // StartRelease and closed in EndRelease.
                         outputFileName = TempDirectory.NewShortFileName(".tif");
                         Tiff tiff = new Tiff(page.OutputFileName);
-                        tiff.Bitmap = BitmapExt.Imprint(tiff.Bitmap, topEdge, topEdgeSize, topEdgeColor,
-                            bottomEdge, bottomEdgeSize, bottomEdgeColor,
-                            textFilter, textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin, textFont, textColor, outline, outlineColor,
-                            imageFilter, imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin);
-                        // The demonstration stamp is added after the imprint, on top of it, and
-                        // only to pages that were rewritten.
-                        if (false == activated)
+                        try
                         {
-                            tiff.Bitmap = BitmapExt.Stamp(tiff.Bitmap);
+                            tiff.Bitmap = BitmapExt.Imprint(tiff.Bitmap, topEdge, topEdgeSize, topEdgeColor,
+                                bottomEdge, bottomEdgeSize, bottomEdgeColor,
+                                textFilter, textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin, textFont, textColor, outline, outlineColor,
+                                imageFilter, imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin);
+                            // The demonstration stamp is added after the imprint, on top of it, and
+                            // only to pages that were rewritten.
+                            if (false == activated)
+                            {
+                                tiff.Bitmap = BitmapExt.Stamp(tiff.Bitmap);
+                            }
+                            tiff.Save(outputFileName);
                         }
-                        tiff.Save(outputFileName);
-                        // The bitmap is released once it is saved, so the image does not stay in
-                        // memory while the rest of the document is processed.
-                        tiff.DisposeBitmap();
+                        finally
+                        {
+                            // The bitmap is released once it is saved, or when imprinting or saving
+                            // fails, so the image does not stay in memory.
+                            tiff.DisposeBitmap();
+                        }
                     }
                 }
 

@@ -298,30 +298,29 @@ namespace CB_DigitalImprinter
 					{
 						TopEdgeSize			= 0.7F;
 						BottomEdgeSize		= 0.7F;
-						// These defaults use the current culture's decimal separator, unlike the
-						// invariant conversion above. CultureInfoName still holds the current
-						// culture here, so the two agree.
-						TextTopMargin		= 0.2F.ToString();
-						TextLeftMargin		= 0.2F.ToString();
-						TextBottomMargin	= 0.2F.ToString();
-						TextRightMargin		= 0.2F.ToString();
-						ImageTopMargin		= 0.2F.ToString();
-						ImageLeftMargin		= 0.2F.ToString();
-						ImageBottomMargin	= 0.2F.ToString();
-						ImageRightMargin	= 0.2F.ToString();
+						// Like the margins above, these defaults are invariant-culture strings,
+						// since the export reads a literal margin with the invariant culture.
+						TextTopMargin		= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextLeftMargin		= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextBottomMargin	= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextRightMargin		= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageTopMargin		= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageLeftMargin		= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageBottomMargin	= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageRightMargin	= 0.2F.ToString( System.Globalization.CultureInfo.InvariantCulture );
 					}
 					else
 					{
 						TopEdgeSize			= 0.762F;
 						BottomEdgeSize		= 0.762F;
-						TextTopMargin		= 0.254F.ToString();
-						TextLeftMargin		= 0.254F.ToString();
-						TextBottomMargin	= 0.254F.ToString();
-						TextRightMargin		= 0.254F.ToString();
-						ImageTopMargin		= 0.254F.ToString();
-						ImageLeftMargin		= 0.254F.ToString();
-						ImageBottomMargin	= 0.254F.ToString();
-						ImageRightMargin	= 0.254F.ToString();
+						TextTopMargin		= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextLeftMargin		= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextBottomMargin	= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						TextRightMargin		= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageTopMargin		= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageLeftMargin		= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageBottomMargin	= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
+						ImageRightMargin	= 0.254F.ToString( System.Globalization.CultureInfo.InvariantCulture );
 					}
 					
 					// The default connector when none was loaded.
@@ -541,6 +540,7 @@ namespace CB_DigitalImprinter
 				Connector						= dialog.Connector;
 				ConnectorSettings				= dialog.ConnectorSettings;
 			}
+			dialog.Dispose();
 		}
 	}
 }

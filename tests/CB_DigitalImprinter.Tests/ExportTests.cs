@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ExampleHost;
@@ -59,6 +61,44 @@ namespace CB_DigitalImprinter.Tests
             }
             // The temporary folder of the release is gone.
             Assert.Equal(foldersBefore, Directory.Exists(tempRoot) ? Directory.GetDirectories(tempRoot).Length : 0);
+        }
+
+        [Theory]
+        [InlineData("3.2")]
+        [InlineData("3.3")]
+        public void OddImagesAreCountedThroughTheBatch(string version)
+        {
+            // Images 1 to 3 are document 1, image 4 is page 1 of document 2.
+            string output = Export(version, Harness.MultiPageFolder, "sample.batch", s => s.SelectPages = 3);
+            Assert.NotEqual(File.ReadAllBytes(Path.Combine(Harness.Sample, "page3.tif")), File.ReadAllBytes(Path.Combine(output, "D0001_P0003.tif")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Harness.Sample, "page4.tif")), File.ReadAllBytes(Path.Combine(output, "D0002_P0001.tif")));
+        }
+
+        /// <summary>Exports the sample with no settings file, so with the defaults, under <paramref name="culture"/>.</summary>
+        private static byte[] ExportWithTheDefaults(string version, string culture)
+        {
+            string directory = Environment.CurrentDirectory;
+            CultureInfo previous = Thread.CurrentThread.CurrentCulture;
+            Environment.CurrentDirectory = Harness.NewFolder();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                Program.Export(version, "settings.bin", Path.Combine(Harness.Sample, "sample.batch"));
+                return File.ReadAllBytes(Path.Combine("Export", "Sample", "D0001_P0002.tif"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
+                Environment.CurrentDirectory = directory;
+            }
+        }
+
+        [Theory]
+        [InlineData("3.2")]
+        [InlineData("3.3")]
+        public void TheDefaultMarginsAreTheSameUnderACommaCulture(string version)
+        {
+            Assert.Equal(ExportWithTheDefaults(version, ""), ExportWithTheDefaults(version, "de-DE"));
         }
 
         [Theory]

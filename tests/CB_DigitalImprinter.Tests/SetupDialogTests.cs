@@ -50,11 +50,14 @@ namespace CB_DigitalImprinter.Tests
             Assert.Equal("Margin", stored.TextTopMargin);
         }
 
-        [Fact]
-        public void OkRefusesAnEmptyMarginAndCancelKeepsTheSettings()
+        /// <summary>
+        /// Opens the setup on the default settings changed by <paramref name="change"/>, does
+        /// <paramref name="act"/>, presses OK, and cancels once OK is refused: the message is returned.
+        /// </summary>
+        private static string RefusedOk(Action<CB_DigitalImprinter_3._3.ImprinterSettings> change, Action<Form> act)
         {
             string settingsFile = Path.Combine(Harness.NewFolder(), "settings.bin");
-            byte[] before = Harness.Settings(s => { });
+            byte[] before = Harness.Settings(change);
             File.WriteAllBytes(settingsFile, before);
             string message = null;
             Form dialog = null;
@@ -70,12 +73,20 @@ namespace CB_DigitalImprinter.Tests
                     return;
                 }
                 dialog = form;
-                Harness.Find<ComboBoxEdit>(form, "txtTextMarginLeft").Text = "";
+                act(form);
                 Harness.Find<SimpleButton>(form, "btnOK").PerformClick();
             });
 
-            Assert.Equal("Invalid value.", message);
             Assert.Equal(before, File.ReadAllBytes(settingsFile));
+            return message;
+        }
+
+        [Fact]
+        public void OkRefusesAnEmptyMarginOrNoConnectorAndCancelKeepsTheSettings()
+        {
+            Assert.Equal("Invalid value.", RefusedOk(s => { }, form => Harness.Find<ComboBoxEdit>(form, "txtTextMarginLeft").Text = ""));
+            // A sub connector that is not installed: the list shows no choice, and its Setup... does nothing.
+            Assert.Equal("Invalid value.", RefusedOk(s => s.Connector = Guid.NewGuid(), form => Harness.Find<SimpleButton>(form, "btnSubExportSetup").PerformClick()));
         }
 
         [Fact]

@@ -184,12 +184,14 @@ namespace CB_DigitalImprinter_3._3
 
         /// <summary>
         /// The sub-connector is rebuilt from the saved connector name and its settings. It must be
-        /// done here before StartRelease, StartBatch or Release use it.
+        /// done here before StartRelease, StartBatch or Release use it. The settings it customizes
+        /// are stored back under its Id.
         /// </summary>
         public void CustomizeSettings(IList<IExporter> exporters, IJob job, IApplication licenseData) {
             m_SubConnector = null;
             m_SubConnector = GALRANIA.Common.Utilities.DeserializeConnector(m_Settings.Connector, m_Settings.ConnectorSettings);
             m_SubConnector.CustomizeSettings(exporters, job, licenseData);
+            GALRANIA.Common.Utilities.SerializeConnector(m_SubConnector, ref m_Settings.ConnectorSettings);
         }
 
         public object StartRelease(IList<IExporter> exporters, IIndexField[] indexFields, IDictionary<string, string> releaseData, IApplication licenseData) {
@@ -280,9 +282,9 @@ namespace CB_DigitalImprinter_3._3
 				           break;
 				  case 2 : selectPageToImprint = !firstPageFrontSide; // page on back side
 				           break;
-				  case 3 : selectPageToImprint = (1 == pageNumber % 2); // odd image number in batch
+				  case 3 : selectPageToImprint = (1 == batchPageNumber % 2); // odd image number in batch
 				           break;
-				  case 4 : selectPageToImprint = (0 == pageNumber % 2); // even image number in batch
+				  case 4 : selectPageToImprint = (0 == batchPageNumber % 2); // even image number in batch
 				           break;
 				default : // all pages
 					break;
@@ -327,24 +329,28 @@ namespace CB_DigitalImprinter_3._3
                         // StartRelease and closed in EndRelease.
                         outFileName = GALRANIA.Common.TempDirectory.NewShortFileName(".tif");
                         GALRANIA.Common.Tiff tiff = new GALRANIA.Common.Tiff(page.OutputFileName);
-                        tiff.Bitmap = GALRANIA.Common.BitmapExt.Imprint(tiff.Bitmap, 
-                            topEdge, topEdgeSize, topEdgeColor, bottomEdge, bottomEdgeSize, bottomEdgeColor,
-                            t,
-                            textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin,
-                            textFont, textColor,
-                            outline, outlineColor,
-                            imageFileName,
-                            imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin
-                            );
+                        try {
+                            tiff.Bitmap = GALRANIA.Common.BitmapExt.Imprint(tiff.Bitmap, 
+                                topEdge, topEdgeSize, topEdgeColor, bottomEdge, bottomEdgeSize, bottomEdgeColor,
+                                t,
+                                textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin,
+                                textFont, textColor,
+                                outline, outlineColor,
+                                imageFileName,
+                                imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin
+                                );
                         
-                        // Without activation every imprinted page also gets the stamp. This
-                        // happens after imprinting, so the stamp lies on top of the text and
-                        // image.
-                        if (!activated)
-                            tiff.Bitmap = GALRANIA.Common.BitmapExt.Stamp(tiff.Bitmap);
+                            // Without activation every imprinted page also gets the stamp. This
+                            // happens after imprinting, so the stamp lies on top of the text and
+                            // image.
+                            if (!activated)
+                                tiff.Bitmap = GALRANIA.Common.BitmapExt.Stamp(tiff.Bitmap);
 
-                        tiff.Save(outFileName);
-                        tiff.DisposeBitmap();
+                            tiff.Save(outFileName);
+                        }
+                        finally {
+                            tiff.DisposeBitmap();
+                        }
                     }
                 }
 

@@ -431,29 +431,29 @@ namespace CB_DigitalImprinter_3._3
                {
                   TopEdgeSize = .7f;
                   BottomEdgeSize = .7f;
-                  // Unlike the stored margins, these defaults are formatted with the current
+                  // Like the stored margins, these defaults are formatted with the invariant
                   // culture.
-                  TextTopMargin = 0.2f.ToString();
-                  TextLeftMargin = 0.2f.ToString();
-                  TextBottomMargin = 0.2f.ToString();
-                  TextRightMargin = 0.2f.ToString();
-                  ImageTopMargin = 0.2f.ToString();
-                  ImageLeftMargin = 0.2f.ToString();
-                  ImageBottomMargin = 0.2f.ToString();
-                  ImageRightMargin = 0.2f.ToString();
+                  TextTopMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  TextLeftMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  TextBottomMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  TextRightMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  ImageTopMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  ImageLeftMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  ImageBottomMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
+                  ImageRightMargin = 0.2f.ToString(CultureInfo.InvariantCulture);
                }
                else
                {
                   TopEdgeSize = .762f;
                   BottomEdgeSize = .762f;
-                  TextTopMargin = 0.254f.ToString();
-                  TextLeftMargin = 0.254f.ToString();
-                  TextBottomMargin = 0.254f.ToString();
-                  TextRightMargin = 0.254f.ToString();
-                  ImageTopMargin = 0.254f.ToString();
-                  ImageLeftMargin = 0.254f.ToString();
-                  ImageBottomMargin = 0.254f.ToString();
-                  ImageRightMargin = 0.254f.ToString();
+                  TextTopMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  TextLeftMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  TextBottomMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  TextRightMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  ImageTopMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  ImageLeftMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  ImageBottomMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
+                  ImageRightMargin = 0.254f.ToString(CultureInfo.InvariantCulture);
                }
 
                // The connector used when no valid settings could be read.
@@ -674,6 +674,7 @@ namespace CB_DigitalImprinter_3._3
             // written by Serialize.
             ConnectorSettings = dialog.ConnectorSettings;
          }
+         dialog.Dispose();
       }
       #endregion
    }

@@ -450,6 +450,8 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
     private void radImageLocation_SelectedIndexChanged(object sender, EventArgs e) {
     }
     private void btnSubExportSetup_Click(object sender, EventArgs e) {
+      // With no connector chosen there is nothing to set up.
+      if(null == this.lstConnector.SelectedItem) return;
       // The connector's stored settings are loaded, edited by its own setup, and written back.
       // SerializeConnector may replace the dictionary through ref, so ConnectorSettings must be
       // read after this, not cached.
@@ -520,6 +522,19 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
               throw new Exception("Invalid value.");
             }
           }
+        }
+        try {
+          // The font is made only for the exception a size of 0 gives, and is not kept.
+          this.TextFont.Dispose();
+        } catch(Exception) {
+          this.tab.SelectedTabPage = this.tabText;
+          this.txtSize.Focus();
+          throw new Exception("Invalid value.");
+        }
+        if(null == this.lstConnector.SelectedItem) {
+          this.tab.SelectedTabPage = this.tabExport;
+          this.lstConnector.Focus();
+          throw new Exception("Invalid value.");
         }
         this.DialogResult = DialogResult.OK;
       } catch(Exception ex) {
