@@ -415,7 +415,7 @@ namespace CB_DigitalImprinter
         /// <returns>handle that will be passed back in EndRelease release stage (value is connector defined). Null is allowed.</returns>
         public object StartRelease(IList<IExporter> exporters, IIndexField[] indexFields, IDictionary<string, string> releaseData, IApplication licenseData)
         {
-            // Check the activation code and initializes the _Activated field
+            // Check the activation code and initializes the m_Activated field
             ExportConnectorSettings.CreateInstance(StringId, licenseData.SerialNumber, licenseData.LicenseLevel);
             // m_Activated must be set here, before StartBatch and Release, which read it to decide
             // on the demo limits and the stamp.
@@ -470,13 +470,13 @@ namespace CB_DigitalImprinter
 
         public IDictionary<string, string[]> ProductInfos(IDictionary<string, string[]> parameters)
         {
-            IDictionary<string, string[]> mp = new Dictionary<string, string[]>();
+            IDictionary<string, string[]> productInfos = new Dictionary<string, string[]>();
             // Product identification entries: the assembly GUID, name, version and the host
             // product and version this build targets.
-            mp.Add("GALRANIA.Id", new string[] { "0", Id.ToString(), this.Name, ExportConnector.StringId, Assembly.GetAssembly(GetType()).GetName().Version.ToString(), "Kofax Express,Export Connectors", "Kofax Express,3.2" });
-            mp.Add("GALRANIA.Exp.Bin.DelIfLast", new string[] {"CB_ProductInfo.dll"});
+            productInfos.Add("GALRANIA.Id", new string[] { "0", Id.ToString(), this.Name, ExportConnector.StringId, Assembly.GetAssembly(GetType()).GetName().Version.ToString(), "Kofax Express,Export Connectors", "Kofax Express,3.2" });
+            productInfos.Add("GALRANIA.Exp.Bin.DelIfLast", new string[] {"CB_ProductInfo.dll"});
 
-            return mp;
+            return productInfos;
         }
 
         #endregion CB_ProductInfo.ICbProductInfo  default implementation
@@ -521,7 +521,7 @@ namespace CB_DigitalImprinter
             int sheetNumber = 0;
             // Starts at -1 so the first page always counts as a new sheet, as long as no real
             // sheet number is -1.
-            int imprintForSheetNumber = -1;
+            int prevSheetNumber = -1;
 
             IPage firstPage = null;
             IPage lastPage = null;
@@ -538,7 +538,7 @@ namespace CB_DigitalImprinter
                 IPage page = document.GetPage(pageNumber);
 
                 // Get the input file name.
-                string InputFileName = String.Empty;
+                string inputFileName = String.Empty;
                 if (0 < document.PageCount)
                 {
                     // The input file name always comes from the first page of the document, and it
@@ -547,39 +547,40 @@ namespace CB_DigitalImprinter
                     IPageEx firstPageEx = document.GetPage(1) as IPageEx;
                     if (null != firstPageEx)
                     {
-                        if (false == firstPageEx.Properties.TryGetValue("InputFileName", out InputFileName) || null == InputFileName)
+                        if (false == firstPageEx.Properties.TryGetValue("InputFileName", out inputFileName) || null == inputFileName)
                         {
-                            InputFileName = String.Empty;
+                            inputFileName = String.Empty;
                         }
                     }
                 }
 
                 // For every sheetNumber there is exactly one page of type TiffImageInputFile.
                 // Only that page should be enhanced.
-                bool lone = false;
+                bool firstPageFrontSide = false;
                 // A page begins a new sheet when its SheetNumber differs from the previous page's.
-                // lone marks that first page of the sheet, and sheetNumber counts sheets from 1.
-                // Example: SheetNumbers 5,5,6 give lone true,false,true and sheetNumber 1,1,2.
-                if (imprintForSheetNumber != page.SheetNumber)
+                // firstPageFrontSide marks that first page of the sheet, and sheetNumber counts
+                // sheets from 1. Example: SheetNumbers 5,5,6 give firstPageFrontSide
+                // true,false,true and sheetNumber 1,1,2.
+                if (prevSheetNumber != page.SheetNumber)
                 {
-                    lone = true;
+                    firstPageFrontSide = true;
                     sheetNumber++;
-                    imprintForSheetNumber = page.SheetNumber;
+                    prevSheetNumber = page.SheetNumber;
                 }
             
                 string outputFileName = page.OutputFileName;
-                bool evaluated = true;
-                // lone == true ==> first page
-                // lone == false ==> other pages
+                bool selectPageToImprint = true;
+                // firstPageFrontSide == true ==> first page
+                // firstPageFrontSide == false ==> other pages
                 switch (selectPages)
                 {
                     // 1 keeps only the first page of each sheet, 2 keeps only the pages after it,
                     // 3 keeps odd image numbers in the batch and 4 keeps even ones. Any other value
                     // keeps every page.
-                    case 1 : evaluated = lone; break;
-                    case 2: evaluated = !lone; break;
-                    case 3: evaluated = 1 == batchPageNumber % 2; break;
-                    case 4: evaluated = 0 == batchPageNumber % 2; break;
+                    case 1 : selectPageToImprint = firstPageFrontSide; break;
+                    case 2: selectPageToImprint = !firstPageFrontSide; break;
+                    case 3: selectPageToImprint = 1 == batchPageNumber % 2; break;
+                    case 4: selectPageToImprint = 0 == batchPageNumber % 2; break;
                 }
 
                 // && binds tighter than ||. With selection 3, the last page of the document is
@@ -591,34 +592,34 @@ namespace CB_DigitalImprinter
                     (selection == 0 || 
                       (1 == selection && page.SheetNumber == firstPage.SheetNumber) ||
                       (2 == selection && page.SheetNumber == lastPage.SheetNumber)
-                    ) && evaluated
+                    ) && selectPageToImprint
                     )
                 {
-                    string textFilter = String.Empty;
-                    // If the expression fails to evaluate, textFilter stays empty and the page
+                    string imprintText = String.Empty;
+                    // If the expression fails to evaluate, imprintText stays empty and the page
                     // gets no text, rather than the export failing.
                     try
                     {
-                        textFilter = EvaluateImprintValue.Instance.Evaluate(text, batchName, exportStart, batchPageNumber,
+                        imprintText = EvaluateImprintValue.Instance.Evaluate(text, batchName, exportStart, batchPageNumber,
                             document.Number, document.PageCount,
                             DateTime.Now, indexFieldValues,
-                            pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, InputFileName);
+                            pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, inputFileName);
                     }
                     catch (Exception)
                     {
                     }
 
-                    string imageFilter = String.Empty;
+                    string imageFileName = String.Empty;
                     // An empty image setting skips evaluation, and File.Exists on the resulting
                     // empty string is false.
                     if (0 < imageFile.Length)
                     {
                         try
                         {
-                            imageFilter = EvaluateImprintValue.Instance.Evaluate(imageFile, batchName, exportStart, batchPageNumber,
+                            imageFileName = EvaluateImprintValue.Instance.Evaluate(imageFile, batchName, exportStart, batchPageNumber,
                                 document.Number, document.PageCount,
                                 DateTime.Now, indexFieldValues,
-                                pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, InputFileName);
+                                pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, inputFileName);
                         }
                         catch (Exception)
                         {
@@ -628,7 +629,7 @@ namespace CB_DigitalImprinter
                     // A page is rewritten only when the evaluated text is not empty or the
                     // evaluated image path exists. Otherwise the original output file is passed on
                     // unchanged, and no demonstration stamp is applied to it either.
-                    if (0 < textFilter.Length || true == File.Exists(imageFilter))
+                    if (0 < imprintText.Length || true == File.Exists(imageFileName))
                     {
                         // The imprinted image goes to a new file in the temporary directory, so
                         // the source page file is never overwritten. That directory is opened in
@@ -639,8 +640,8 @@ namespace CB_DigitalImprinter
                         {
                             tiff.Bitmap = BitmapExt.Imprint(tiff.Bitmap, topEdge, topEdgeSize, topEdgeColor,
                                 bottomEdge, bottomEdgeSize, bottomEdgeColor,
-                                textFilter, textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin, textFont, textColor, outline, outlineColor,
-                                imageFilter, imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin);
+                                imprintText, textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin, textFont, textColor, outline, outlineColor,
+                                imageFileName, imageLocation, imageTopMargin, imageLeftMargin, imageBottomMargin, imageRightMargin);
                             // The demonstration stamp is added after the imprint, on top of it, and
                             // only to pages that were rewritten.
                             if (false == activated)
