@@ -54,7 +54,7 @@ namespace CB_DigitalImprinter_3._3
                 // In demonstration mode, a batch over either limit is refused before anything is
                 // exported. Eleven documents, or 101 images, is enough to be rejected.
                 if (ExportConnector.MaxiDocuments < batch.DocumentCount || ExportConnector.MaxiPages < GALRANIA.Common.Utilities.BatchPageCount(batch)) {
-                    string lmitationInfo = string.Format("You are currently running in demonstration mode, only batches containing up to {0} documents or a total of {1} images can be exported." +
+                    string limitationInfo = string.Format("You are currently running in demonstration mode, only batches containing up to {0} documents or a total of {1} images can be exported." +
                                                          Environment.NewLine + "Please delete some documents or images and try again.",
                         ExportConnector.MaxiDocuments, ExportConnector.MaxiPages);
 
@@ -62,7 +62,7 @@ namespace CB_DigitalImprinter_3._3
                     string productInfo = string.IsNullOrEmpty(GALRANIA.Common.ExportConnectorSettings.Instance.ExpressId) ? "" :
                         (Environment.NewLine + "To switch the selected export connector to production mode, click 'Activate...' in the export setup dialog.");
 
-                    throw new Exception(expiryInfo + lmitationInfo + productInfo);
+                    throw new Exception(expiryInfo + limitationInfo + productInfo);
                 }
             
 	            string exportQuery = string.Format("Do you want to export batch {0}?", batch.Name);
@@ -103,7 +103,7 @@ namespace CB_DigitalImprinter_3._3
             IDocument document = new GALRANIA.Common.NoNullFieldDocument(nullFieldDocument);
 
             // Index values are copied in field order for use in imprint expressions. Null fields
-            // come through the wrapper from line 90.
+            // come through the NoNullFieldDocument wrapper as empty strings.
             m_IndexFieldValues = new List<string>();
             for (int ii = 0; ii < document.IndexDataCount; ++ii) {
                 string value = document.GetIndexDataValue(ii);
@@ -243,12 +243,12 @@ namespace CB_DigitalImprinter_3._3
             int sheetNumber = 0;
             int prevSheetNumber = -1;
 
-			IPage page1 = null;
+			IPage firstPage = null;
 			IPage lastPage = null;
 			// The first and last pages are looked up once so that every page can be compared with
 			// the first and last sheet.
 			if (0 < document.PageCount) {
-				page1 = document.GetPage(1);
+				firstPage = document.GetPage(1);
 				lastPage = document.GetPage(document.PageCount);
 			}
 
@@ -296,13 +296,13 @@ namespace CB_DigitalImprinter_3._3
 				// last sheet, 0 every page.
 				if (3 == selection && pageNumber == document.PageCount || 
 				    (selection == 0 ||
-				           1 == selection && page.SheetNumber == page1.SheetNumber ||
+				           1 == selection && page.SheetNumber == firstPage.SheetNumber ||
 				           2 == selection && page.SheetNumber == lastPage.SheetNumber) && selectPageToImprint) {
-                    string t = string.Empty;
+                    string imprintText = string.Empty;
                     try {
                         // If evaluating the text fails, the page goes on with an empty string
                         // rather than failing the export.
-                        t = EvaluateImprintValue.Instance.Evaluate(text, batchName, exportStart, batchPageNumber, document.Number, document.PageCount, DateTime.Now, indexFieldValues, pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, inputFileName);
+                        imprintText = EvaluateImprintValue.Instance.Evaluate(text, batchName, exportStart, batchPageNumber, document.Number, document.PageCount, DateTime.Now, indexFieldValues, pageNumber, sheetNumber, page.SheetNumber == lastPage.SheetNumber, inputFileName);
                     }
                     catch (Exception) {
                         // ignored and imprint an empty string
@@ -323,7 +323,7 @@ namespace CB_DigitalImprinter_3._3
                     // A page is rewritten only when there is text or an existing image file.
                     // Otherwise it keeps its scanned output file, and the edge bars and the
                     // demonstration stamp are not applied to it either.
-                    if (0 < t.Length || File.Exists(imageFileName)) {
+                    if (0 < imprintText.Length || File.Exists(imageFileName)) {
                         // The imprinted copy goes to a new file in the temporary directory, so the
                         // scanned output file is left unchanged. The directory is opened in
                         // StartRelease and closed in EndRelease.
@@ -332,7 +332,7 @@ namespace CB_DigitalImprinter_3._3
                         try {
                             tiff.Bitmap = GALRANIA.Common.BitmapExt.Imprint(tiff.Bitmap, 
                                 topEdge, topEdgeSize, topEdgeColor, bottomEdge, bottomEdgeSize, bottomEdgeColor,
-                                t,
+                                imprintText,
                                 textLocation, textTopMargin, textLeftMargin, textBottomMargin, textRightMargin,
                                 textFont, textColor,
                                 outline, outlineColor,
@@ -370,8 +370,7 @@ namespace CB_DigitalImprinter_3._3
             if (null != pageEx)
                 return pageEx.Properties;
                 
-            IDictionary<string, string> t = new Dictionary<string, string>();
-            return t;
+            return new Dictionary<string, string>();
         }
 
         // IDocument_v1_0
