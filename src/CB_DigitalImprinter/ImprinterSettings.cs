@@ -400,7 +400,7 @@ namespace CB_DigitalImprinter
 			// Turns a quoted path that starts with one of three special folders into a quoted
 			// %Folder% tag. For example, "C:\ProgramData\x.png" with a leading quote becomes
 			// "%CommonApplicationData%\x.png" with a leading quote.
-			string							expand, replace;
+			string							expand;
 			Environment.SpecialFolder[]		specials			= { Environment.SpecialFolder.CommonApplicationData,
 																	Environment.SpecialFolder.DesktopDirectory,
 																	Environment.SpecialFolder.Personal };
@@ -414,9 +414,7 @@ namespace CB_DigitalImprinter
 				// the array.
 				if ( string.Compare( expand, 0, path, 0, expand.Length, true ) == 0 )
 				{
-					replace						= ( string.Format( "\"%{0}%", special ) + path.Substring( expand.Length ) );
-
-					return ( replace );
+					return ( string.Format( "\"%{0}%", special ) + path.Substring( expand.Length ) );
 				}
 			}
 
@@ -432,7 +430,7 @@ namespace CB_DigitalImprinter
 		{
 			// Reverses TagPath. Any SpecialFolder name is accepted, not only the three that
 			// TagPath writes.
-			string expand, path;
+			string expand;
 			
 			// The first two characters must be a quote and a percent sign. A one-character string
 			// beginning with a quote makes the index-1 read throw, and a null argument also
@@ -447,9 +445,7 @@ namespace CB_DigitalImprinter
 					// another folder's name could match the wrong folder first.
 					if ( string.Compare( expand, 0, taggedPath, 0, expand.Length, true ) == 0 )
 					{
-						path	= ( "\"" + Environment.GetFolderPath( special ) + taggedPath.Substring( expand.Length ) );
-						
-						return ( path );
+						return ( "\"" + Environment.GetFolderPath( special ) + taggedPath.Substring( expand.Length ) );
 					}
 				}
 				

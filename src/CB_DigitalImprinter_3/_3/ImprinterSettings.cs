@@ -535,7 +535,7 @@ namespace CB_DigitalImprinter_3._3
       {
          // The folders are tried in this order, and the first one that prefixes the path wins. A
          // path that matches none of them is returned unchanged.
-         foreach (var t in new[]
+         foreach (var special in new[]
          {
             Environment.SpecialFolder.CommonApplicationData, Environment.SpecialFolder.DesktopDirectory,
             Environment.SpecialFolder.Personal,
@@ -543,12 +543,12 @@ namespace CB_DigitalImprinter_3._3
          {
             // The stored file name starts with a quote, so the folder is given the same leading
             // quote before comparing.
-            var tmp = "\"" + Environment.GetFolderPath(t);
-            // A case-insensitive compare of only the first tmp.Length characters, which makes this
-            // a prefix test. For example, "\"C:\ProgramData\logo.png\"" becomes
+            var expand = "\"" + Environment.GetFolderPath(special);
+            // A case-insensitive compare of only the first expand.Length characters, which makes
+            // this a prefix test. For example, "\"C:\ProgramData\logo.png\"" becomes
             // "\"%CommonApplicationData%\logo.png\"" when the folder resolves to "C:\ProgramData".
-            if (0 == String.Compare(tmp, 0, path, 0, tmp.Length, true))
-               return String.Format("\"%{0}%", t) + path.Substring(tmp.Length);
+            if (0 == String.Compare(expand, 0, path, 0, expand.Length, true))
+               return String.Format("\"%{0}%", special) + path.Substring(expand.Length);
          }
 
          return path;
@@ -567,13 +567,13 @@ namespace CB_DigitalImprinter_3._3
          {
             // Every SpecialFolder value is tried, not only the three TagPath writes. A tag naming
             // any special folder therefore expands.
-            foreach (Environment.SpecialFolder t in Enum.GetValues(typeof(Environment.SpecialFolder)))
+            foreach (Environment.SpecialFolder special in Enum.GetValues(typeof(Environment.SpecialFolder)))
             {
-               var tag = String.Format("\"%{0}%", t);
+               var tag = String.Format("\"%{0}%", special);
                // The first value whose tag matches the start of the path wins. The rest of the
                // path, including its closing quote, is kept after the expanded folder.
                if (0 == String.Compare(tag, 0, taggedPath, 0, tag.Length, true))
-                  return "\"" + Environment.GetFolderPath(t) + taggedPath.Substring(tag.Length);
+                  return "\"" + Environment.GetFolderPath(special) + taggedPath.Substring(tag.Length);
             }
             // A tag naming no known folder throws. When called from the constructor, this leads to
             // the default settings.
