@@ -54,12 +54,12 @@ namespace GALRANIA.Common
 			{
 				// Each access rereads the profile file. A missing file or malformed XML throws to
 				// the caller.
-				XmlDocument	Doc			= new XmlDocument();
+				XmlDocument	doc			= new XmlDocument();
 				string		profilePath	= Utilities.GetSpecialName( Utilities.SpecialName.ExpressAppProfileName, "" );
 				
-				Doc.Load( profilePath );
+				doc.Load( profilePath );
 				
-				XmlNode root = Doc.DocumentElement;
+				XmlNode root = doc.DocumentElement;
 				// The root element must be SerializedRoot, or the file is rejected.
 				if ( null == root || "SerializedRoot" != root.Name )
 				{

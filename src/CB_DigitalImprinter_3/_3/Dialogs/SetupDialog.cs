@@ -240,9 +240,9 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
       // Each index field is offered by name in the margin boxes, and as "@"+name for the preview.
       // The two lists stay in the same order.
       if(job.IndexFields != null) {
-        foreach(IIndexField name in job.IndexFields) {
-          (this.m_IndexFieldNames).Add(name.Label);
-          (this.m_IndexFieldValues).Add("@" + name.Label);
+        foreach(IIndexField indexField in job.IndexFields) {
+          this.m_IndexFieldNames.Add(indexField.Label);
+          this.m_IndexFieldValues.Add("@" + indexField.Label);
         }
       }
       // The bar manager's links are created before UpdateMenu fills the popup menu from the index
@@ -498,7 +498,6 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
               // field name and fails Convert.ToDecimal, so every margin must be filled in. The
               // result is discarded; only the exception matters.
               if(!IsIndexFieldName(edit.Text)) Convert.ToString(Utilities.LocalToCm(Convert.ToDecimal(edit.Text, System.Globalization.CultureInfo.CurrentCulture)), System.Globalization.CultureInfo.InvariantCulture);
-              else { string value = edit.Text; }
             } catch(Exception) {
               this.tab.SelectedTabPage = this.tabText;
               edit.Focus();
@@ -515,7 +514,6 @@ namespace CB_DigitalImprinter_3._3.Dialogs {
           }) {
             try {
               if(!IsIndexFieldName(edit.Text)) Convert.ToString(Utilities.LocalToCm(Convert.ToDecimal(edit.Text, System.Globalization.CultureInfo.CurrentCulture)), System.Globalization.CultureInfo.InvariantCulture);
-              else { string value = edit.Text; }
             } catch(Exception) {
               this.tab.SelectedTabPage = this.tabImage;
               edit.Focus();
